@@ -1,0 +1,6 @@
+/// <summary>
+/// Carries no data.
+/// </summary>
+public class BombEvent : MiratraEvent
+{
+}

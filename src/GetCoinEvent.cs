@@ -1,0 +1,7 @@
+public class GetCoinEvent : MiratraEvent
+{
+    /// <summary>
+    /// One shared instance to send, since the event has no data.
+    /// </summary>
+    public static GetCoinEvent E = new GetCoinEvent();
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// Carries no data.
+/// </summary>
+public class MusicCompleteEvent : MiratraEvent 
+{}

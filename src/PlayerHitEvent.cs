@@ -1,0 +1,4 @@
+public class PlayerHitEvent : MiratraEvent
+{
+    public static PlayerHitEvent E = new PlayerHitEvent();
+}

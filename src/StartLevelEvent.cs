@@ -1,0 +1,4 @@
+public class StartLevelEvent : MiratraEvent 
+{
+    public static StartLevelEvent E = new StartLevelEvent();
+}
