@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// An enemy; EnemyDestroyEvent carries it.
+/// </summary>
+public class Enemy : MonoBehaviour
+{
+}

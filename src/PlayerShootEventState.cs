@@ -1,0 +1,11 @@
+public enum PlayerShootEventState
+{
+    Start,
+    Stop
+}
+
+public enum WeaponType
+{
+    Main,
+    Secondary
+}
