@@ -167,7 +167,7 @@ public static class Engine
     internal static GameObject Build(JsonElement data, bool detached)
     {
         var objects = new Dictionary<string, GameObject>();
-        var fields = new List<KeyValuePair<Component, JsonElement>>();
+        var fields = new Dictionary<Component, JsonElement>();
         var root = Create(data, null, objects, fields);
         root._prefab = data;
         foreach (var pair in fields)
@@ -193,7 +193,7 @@ public static class Engine
         return root;
     }
 
-    private static GameObject Create(JsonElement data, Transform parent, Dictionary<string, GameObject> objects, List<KeyValuePair<Component, JsonElement>> fields)
+    private static GameObject Create(JsonElement data, Transform parent, Dictionary<string, GameObject> objects, Dictionary<Component, JsonElement> fields)
     {
         var gameObject = new GameObject(data.GetProperty("name").GetString());
         gameObject._detached = true;
@@ -205,7 +205,7 @@ public static class Engine
             foreach (var component in value.EnumerateObject())
             {
                 var type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(component.Name)).First(t => t != null);
-                fields.Add(new KeyValuePair<Component, JsonElement>(gameObject.Attach(type), component.Value));
+                fields.Add(gameObject.Attach(type), component.Value);
             }
         }
         if (data.TryGetProperty("children", out value))

@@ -124,8 +124,11 @@ public class BehaviourTests : SceneTest
         Assert.False(ship == null);
         destroyer.enabled = true;
         for (int i = 0; i < 3; i++)
+        {
+            Assert.False(ship == null);
             SROptions.Current.Health_DecreaseHealth();
-        Frames(1);
+            Frames(1);
+        }
         Assert.True(ship == null);
     }
 
@@ -164,6 +167,7 @@ public class BehaviourTests : SceneTest
         Assert.Equal("", Drawn(always, "OnDrawGizmosSelected"));
         Assert.Equal("Path: (0, 0, 0) (0, 0, 0)", Drawn(always, "OnDrawGizmos"));
         Assert.Equal("", Drawn(Create<EnemyPath>("Points", points.Take(1).ToArray()), "OnDrawGizmosSelected"));
+        Assert.Equal("", Drawn(Create<EnemyPath>("Points", points.Take(1).ToArray(), "ShowGizmosAlways", true), "OnDrawGizmos"));
     }
 
     private static string Drawn(EnemyPath path, string editorCall)

@@ -15,7 +15,7 @@ public class OfferAndEventTests : SceneTest
     {
         int frames = 0;
         var wait = DonutOffer.WaitForClose();
-        for (; wait.MoveNext(); frames++)
+        for (; frames < 200 && wait.MoveNext(); frames++)
             Engine.Frame();
         return frames;
     }

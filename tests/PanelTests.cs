@@ -22,6 +22,7 @@ public class PanelTests : SceneTest
         Frames(1);
         Debug.isDebugBuild = false;
         Engine.Load(typeof(CheatPropertyUpdate).Assembly);
+        Assert.False(CheatPropertyUpdate.Instance == null);
         Frames(1);
         Assert.Empty(Changes(() => Game.Money.Current = 500));
         UnityEngine.Object.Destroy(CheatPropertyUpdate.Instance.gameObject);
@@ -80,6 +81,7 @@ public class PanelTests : SceneTest
     [Fact]
     public void GameOptionsSetCheatsAndSpeedAndAddABombWhileThereIsAShip()
     {
+        _options.AddBomb();
         _options.Cheat_Observer = _options.Cheat_InfiniteBomb = _options.Cheat_InfiniteHealth = true;
         Assert.True(Game.Cheat.Observer && Game.Cheat.InfiniteBomb && Game.Cheat.InfiniteHealth);
         _options.Cheat_GameSpeed = 2.5f;
@@ -89,9 +91,6 @@ public class PanelTests : SceneTest
         var ship = CreateShip();
         _options.AddBomb();
         Assert.Equal(1, ship.BombCount);
-        UnityEngine.Object.Destroy(ship.gameObject);
-        Frames(1);
-        _options.AddBomb();
     }
 
     [Fact]
@@ -101,9 +100,10 @@ public class PanelTests : SceneTest
         _options.Health_DecreaseHealth();
         _options.Health_DecreaseHealth();
         Assert.Equal(1, health.Current);
-        _options.Health_ReplenishHealth();
-        Assert.Equal(2, health.Current);
         _options.Health_Replenish3Health();
+        Assert.Equal(3, health.Current);
+        _options.Health_DecreaseHealth();
+        _options.Health_ReplenishHealth();
         Assert.Equal(3, health.Current);
     }
 
