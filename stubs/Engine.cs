@@ -79,11 +79,11 @@ public static class Engine
     {
         if (gameObject == null)
             return;
-        var tree = Tree(gameObject).ToArray();
-        foreach (var part in tree)
+        var behaviours = gameObject.transform.GetComponentsInChildren<Behaviour>();
+        foreach (var part in Tree(gameObject))
             part._destroyed = true;
         Refresh(gameObject);
-        foreach (var behaviour in tree.SelectMany(o => o._components).OfType<Behaviour>())
+        foreach (var behaviour in behaviours)
         {
             if (_behaviours.Remove(behaviour))
                 Call(behaviour, "OnDestroy");
@@ -103,7 +103,7 @@ public static class Engine
 
     internal static void Refresh(GameObject gameObject)
     {
-        foreach (var behaviour in Tree(gameObject).SelectMany(o => o._components).OfType<Behaviour>().ToArray())
+        foreach (var behaviour in gameObject.transform.GetComponentsInChildren<Behaviour>())
             Refresh(behaviour);
     }
 
