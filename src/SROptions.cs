@@ -21,8 +21,8 @@ public class SROptions
 
     public event SROptionsPropertyChanged PropertyChanged;
 
-    [SROptions.DisplayNameAttribute("Tapjoy")]
-    [System.ComponentModel.CategoryAttribute("Advertisement")]
+    [DisplayName("Tapjoy")]
+    [Category("Advertisement")]
     public bool TapjoyEnabled
     {
         get {
@@ -33,8 +33,8 @@ public class SROptions
         }
     }
 
-    [System.ComponentModel.CategoryAttribute("Advertisement")]
-    [SROptions.DisplayNameAttribute("Fyber")]
+    [Category("Advertisement")]
+    [DisplayName("Fyber")]
     public bool FyberEnabled
     {
         get
@@ -47,8 +47,8 @@ public class SROptions
         }
     }
 
-    [System.ComponentModel.CategoryAttribute("Advertisement")]
-    [SROptions.DisplayNameAttribute("Disable Ads")]
+    [Category("Advertisement")]
+    [DisplayName("Disable Ads")]
     public void DisableAds()
     {
         AdvertisingManager.Instance.IsDisabled = true;
@@ -57,52 +57,52 @@ public class SROptions
     /// <summary>
     /// The range runs up to int.MaxValue, so any value the slider allows fits the int property.
     /// </summary>
-    [SROptions.NumberRangeAttribute(0.0, 2147483647.0)]
-    [SROptions.IncrementAttribute(10.0)]
+    [NumberRange(0.0, int.MaxValue)]
+    [Increment(10.0)]
     [AutoUpdate]
-    [System.ComponentModel.CategoryAttribute("Currency")]
-    [SROptions.DisplayNameAttribute("Chips")]
+    [Category("Currency")]
+    [DisplayName("Chips")]
     public int Cheat_Currency
     {
         get { return Currency.Current; }
         set { Currency.Current = value; }
     }
     
-    [SROptions.NumberRangeAttribute(0.0, 2147483647.0)]
-    [SROptions.IncrementAttribute(100.0)]
+    [NumberRange(0.0, int.MaxValue)]
+    [Increment(100.0)]
     [AutoUpdate]
-    [System.ComponentModel.CategoryAttribute("Currency")]
-    [SROptions.DisplayNameAttribute("Coins")]
+    [Category("Currency")]
+    [DisplayName("Coins")]
     public int Cheat_Money
     {
         get { return Game.Money.Current; }
         set { Game.Money.Current = value; }
     }
 
-    [SROptions.DisplayNameAttribute("Casual")]
-    [System.ComponentModel.CategoryAttribute("Beat Difficulty")]
+    [DisplayName("Casual")]
+    [Category("Beat Difficulty")]
     public void BeatCasual()
     {
         // Sets the max unlocked level for this difficulty to 8.
         Game.Level.SetMaxUnlockedLevel(Difficulty.Casual, 8);
     }
 
-    [SROptions.DisplayNameAttribute("Normal")]
-    [System.ComponentModel.CategoryAttribute("Beat Difficulty")]
+    [DisplayName("Normal")]
+    [Category("Beat Difficulty")]
     public void BeatNormal()
     {
         Game.Level.SetMaxUnlockedLevel(Difficulty.Normal, 8);
     }
 
-    [System.ComponentModel.CategoryAttribute("Beat Difficulty")]
-    [SROptions.DisplayNameAttribute("Hard")]
+    [Category("Beat Difficulty")]
+    [DisplayName("Hard")]
     public void BeatHard()
     {
         Game.Level.SetMaxUnlockedLevel(Difficulty.Hard, 8);
     }
 
-    [System.ComponentModel.CategoryAttribute("Beat Difficulty")]
-    [SROptions.DisplayNameAttribute("Badass")]
+    [Category("Beat Difficulty")]
+    [DisplayName("Badass")]
     public void BeatBadass()
     {
         Game.Level.SetMaxUnlockedLevel(Difficulty.Badass, 8);
@@ -111,8 +111,8 @@ public class SROptions
     /// <summary>
     /// The display name is left as it stands; this runs all four difficulty unlocks in a row.
     /// </summary>
-    [SROptions.DisplayNameAttribute("Все")]    
-    [System.ComponentModel.CategoryAttribute("Beat Difficulty")]
+    [DisplayName("Все")]    
+    [Category("Beat Difficulty")]
     public void BeatAll()
     {
         Game.Level.SetMaxUnlockedLevel(Difficulty.Casual, 8);
@@ -121,8 +121,8 @@ public class SROptions
         Game.Level.SetMaxUnlockedLevel(Difficulty.Badass, 8);
     }
 
-    [SROptions.DisplayNameAttribute("Spectator")]
-    [System.ComponentModel.CategoryAttribute("Game")]
+    [DisplayName("Spectator")]
+    [Category("Game")]
     public bool Cheat_Observer
     {
         get { return Game.Cheat.Observer; }
@@ -132,26 +132,26 @@ public class SROptions
     /// <summary>
     /// The range keeps the speed between 0.5 and 10; ResetGameSpeed sets it back to 1.
     /// </summary>
-    [SROptions.NumberRangeAttribute(0.5, 10.0)]
+    [NumberRange(0.5, 10.0)]
     [AutoUpdate]
-    [SROptions.IncrementAttribute(0.05)]
-    [System.ComponentModel.CategoryAttribute("Game")]
-    [SROptions.DisplayNameAttribute("Game Speed")]
+    [Increment(0.05)]
+    [Category("Game")]
+    [DisplayName("Game Speed")]
     public float Cheat_GameSpeed
     {
         get { return Game.DifficultyManager.Speed; }
         set { Game.DifficultyManager.Speed = value; }
     }
 
-    [System.ComponentModel.CategoryAttribute("Game")]
-    [SROptions.DisplayNameAttribute("Normal Speed")]
+    [Category("Game")]
+    [DisplayName("Normal Speed")]
     public void ResetGameSpeed()
     {
         Game.DifficultyManager.Speed = 1f;
     }
 
-    [SROptions.DisplayNameAttribute("AddBomb")]
-    [System.ComponentModel.CategoryAttribute("Game")]
+    [DisplayName("AddBomb")]
+    [Category("Game")]
     public void AddBomb()
 	{
 	    // With no ship present, the click is ignored.
@@ -159,8 +159,8 @@ public class SROptions
 	        Game.Player.Ship.BombCount++;
 	}
 
-    [SROptions.DisplayNameAttribute("Infinite Bombs")]
-    [System.ComponentModel.CategoryAttribute("Game")]
+    [DisplayName("Infinite Bombs")]
+    [Category("Game")]
     [AutoUpdate]
     public bool Cheat_InfiniteBomb
     {
@@ -168,8 +168,8 @@ public class SROptions
         set { Game.Cheat.InfiniteBomb = value; }
     }
 
-    [SROptions.DisplayNameAttribute("Infinite Health")]
-    [System.ComponentModel.CategoryAttribute("Game")]
+    [DisplayName("Infinite Health")]
+    [Category("Game")]
     [AutoUpdate]
     public bool Cheat_InfiniteHealth
     {
@@ -177,37 +177,37 @@ public class SROptions
         set { Game.Cheat.InfiniteHealth = value; }
     }
 
-    [System.ComponentModel.CategoryAttribute("Health")]
-    [SROptions.DisplayNameAttribute("Regain 1")]
+    [Category("Health")]
+    [DisplayName("Regain 1")]
     public void Health_ReplenishHealth()
     {
         Singleton<HealthManager>.Instance.CurrentShipHealth.Replenish(1);
     }
 
-    [System.ComponentModel.CategoryAttribute("Health")]
-    [SROptions.DisplayNameAttribute("Regain 3")]
+    [Category("Health")]
+    [DisplayName("Regain 3")]
     public void Health_Replenish3Health()
     {
         Singleton<HealthManager>.Instance.CurrentShipHealth.Replenish(3);
     }
 
-    [System.ComponentModel.CategoryAttribute("Health")]
-    [SROptions.DisplayNameAttribute("Decrease")]
+    [Category("Health")]
+    [DisplayName("Decrease")]
     public void Health_DecreaseHealth()
     {
         Singleton<HealthManager>.Instance.CurrentShipHealth.Deplete();
     }
 
-    [System.ComponentModel.CategoryAttribute("Reset")]
-    [SROptions.DisplayNameAttribute("Reset")]
+    [Category("Reset")]
+    [DisplayName("Reset")]
     public void Cheat_Reset()
     {
         // Deletes every saved PlayerPrefs key, not only the ones this panel changes.
         UnityEngine.PlayerPrefs.DeleteAll();
     }
 
-    [System.ComponentModel.CategoryAttribute("Reset")]
-    [SROptions.DisplayNameAttribute("Reset, skip Tutorial")]
+    [Category("Reset")]
+    [DisplayName("Reset, skip Tutorial")]
     public void Cheat_ResetAndSkipTutorial()
     {
         // The flags must be set after DeleteAll, or the wipe would clear them again.
@@ -216,8 +216,8 @@ public class SROptions
         Game.Level.FirstTimePlay = false;
     }
 
-    [System.ComponentModel.CategoryAttribute("Reset")]
-    [SROptions.DisplayNameAttribute("Reset, skip Control Tutorial")]
+    [Category("Reset")]
+    [DisplayName("Reset, skip Control Tutorial")]
     public void Cheat_ResetAndSkipControlTutorial()
     {
         UnityEngine.PlayerPrefs.DeleteAll();
@@ -225,8 +225,8 @@ public class SROptions
         Game.Level.FirstTimePlay = false;
     }
 
-    [SROptions.DisplayNameAttribute("Buy all ships")]
-    [System.ComponentModel.CategoryAttribute("Reset")]
+    [DisplayName("Buy all ships")]
+    [Category("Reset")]
     public void UnlockAllShips()
     {
         foreach (var ship in Game.Upgrade.Ships)
